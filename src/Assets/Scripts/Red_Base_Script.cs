@@ -37,7 +37,7 @@ public class Red_Base_Script : MonoBehaviour {
 	
 	
 	public void TakeDamage(int amount){
-		
+		base_damaged_total += amount;
 		
 	}
 	

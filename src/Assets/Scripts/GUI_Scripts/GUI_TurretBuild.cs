@@ -105,11 +105,15 @@ public class GUI_TurretBuild : MonoBehaviour
 			         TurretPrice[1] + " $");
 			if(GUI.Button(new Rect(Screen.width*0.51f, Screen.height*0.15f,Screen.width*0.065f,Screen.height*0.115f) ,"GunB"))
 			{
+				selectedTurret = Turrets[1];
+				selectedTurretPrice = TurretPrice[1];
 			}
 			GUI.Box (new Rect(Screen.width*0.58f, Screen.height*0.26f,Screen.width*0.065f,Screen.height*0.05f),
 			         TurretPrice[2] + " $");
 			if(GUI.Button(new Rect(Screen.width*0.58f, Screen.height*0.15f,Screen.width*0.065f,Screen.height*0.115f) ,"GunC"))
 			{
+				selectedTurret = Turrets[2];
+				selectedTurretPrice = TurretPrice[2];
 			}
 		}
 

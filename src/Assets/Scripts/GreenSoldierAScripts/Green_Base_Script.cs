@@ -32,7 +32,7 @@ public float current_base_health;
 		
 	public void TakeDamage(int amount)
 	{
-		
+		base_damaged_total += amount;
 		
 
 	}

@@ -152,8 +152,8 @@ public class Green_UnitA_Script : MonoBehaviour
 		greenAudio.clip = attackclip;
 		greenAudio.Play();
 		damage = UnityEngine.Random.Range(min_damage,max_damage);
-		Instantiate(Bullet, BulletSpawnPoint.position, BulletSpawnPoint.rotation);
-		Bullet.GetComponent <Green_Bullet_ScriptA > ().damage = damage;
+		GameObject newBullet = Instantiate(Bullet, BulletSpawnPoint.position, BulletSpawnPoint.rotation) as GameObject;
+		newBullet.GetComponent <Green_Bullet_ScriptA > ().damage = damage;
 
 		yield return new WaitForSeconds(attack_offset);
 		is_attacking_ranged = false;
