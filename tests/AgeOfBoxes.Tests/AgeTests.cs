@@ -29,9 +29,12 @@ public class AgeTests : GameTest
 	public void TheRedAiSpawnsBuildsAndAgesByItsExp()
 	{
 		Play();
+		var entrance = Find<RedSpawnCheck>("Spawnpoint_Red");
+		entrance.spawn_free = false;
+		Host.Run(5f);
+		Assert.Empty(All<Red_UnitA_Script>());
+		entrance.spawn_free = true;
 		RunUntil(() => All<Red_UnitA_Script>().Any());
-		Host.Run(0.1f);
-		Assert.Single(All<Red_UnitA_Script>());
 		var ai = Find<Red_AI_Script>("Red_AI");
 		Assert.False(ai.Towers[0].activeSelf);
 		GM.enemy_exp = 400;
