@@ -76,5 +76,11 @@ public class MenuTests : GameTest
 		GM.age = 2;
 		Do("units");
 		Assert.NotNull(GameObject.Find("EqyptsUnitsPanel"));
+		Do("turrets", "egypt-turret 1");
+		Assert.NotNull(GameObject.Find("EqyptsTurretsPanel"));
+		Assert.True(Find<BuildingTurrets>("MenuHandler").buyingTurrets);
+		Do("turrets");
+		Assert.Null(GameObject.Find("EqyptsTurretsPanel"));
+		Assert.False(Find<BuildingTurrets>("MenuHandler").buyingTurrets);
 	}
 }

@@ -42,5 +42,13 @@ public class EnableDisablePanels : MonoBehaviour {
 						MH.IsNotBuilding ();
 				}
 		}
+		if (GM.age == 2) {
+			if (EqyptsTurretsPanel.activeSelf == false) {
+				EqyptsTurretsPanel.SetActive (true);
+			} else {
+				EqyptsTurretsPanel.SetActive (false);
+				MH.IsNotBuilding ();
+			}
+		}
 	}
 }
