@@ -153,6 +153,14 @@ public static class Game
 			screen.AppendFormat("\n  standing: {0} green units, {1} red units, {2} green turrets, {3} red turrets",
 				shown.Count(o => o.GetComponent<Green_UnitA_Script>() != null), shown.Count(o => o.GetComponent<Red_UnitA_Script>() != null),
 				shown.Count(o => o.GetComponent<Green_GunA_Script>() != null), shown.Count(o => o.GetComponent<Red_GunA_Script>() != null));
+		if (Application.loadedLevel == 2) screen.Append("\n  camera at x " + Camera.main.transform.position.x.ToString("0.0"));
+		Options options = GameObject.Find(Application.loadedLevel == 1 ? "MainMenu" : "MenuHandler")?.GetComponent<Options>();
+		if (options != null)
+		{
+			options.masterMixer.GetFloat("SfxVol", out float sfx);
+			options.masterMixer.GetFloat("musicVol", out float music);
+			screen.Append("\n  sound: sfx " + sfx + ", music " + music);
+		}
 		return screen.ToString();
 	}
 }
