@@ -11,6 +11,7 @@ public static class Levels
 	// The battle's controls are the older OnGUI scripts on the GameManager instead of the MenuHandler's buttons.
 	public static bool Imgui;
 	static Camera mainCamera;
+	static AudioMixer masterMixer = new AudioMixer();
 
 	public static void Load(int level)
 	{
@@ -185,7 +186,7 @@ public static class Levels
 	static void AddOptions(GameObject holder)
 	{
 		var options = holder.AddComponent<Options>();
-		options.masterMixer = new AudioMixer();
+		options.masterMixer = masterMixer;
 		options.speedToggle = Make("SpeedToggle").AddComponent<Toggle>();
 	}
 
