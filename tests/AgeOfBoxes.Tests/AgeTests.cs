@@ -30,6 +30,7 @@ public class AgeTests : GameTest
 	{
 		Play();
 		var entrance = Find<RedSpawnCheck>("Spawnpoint_Red");
+		Host.Frame(Host.FrameTime);
 		entrance.spawn_free = false;
 		Host.Run(5f);
 		Assert.Empty(All<Red_UnitA_Script>());

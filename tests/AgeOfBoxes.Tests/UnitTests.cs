@@ -50,6 +50,47 @@ public class UnitTests : GameTest
 	}
 
 	[Fact]
+	public void AFoeThatDiesWhileAMeleeBlowIsOnItsWayIsPaidForOnce()
+	{
+		Play();
+		Find<RedSpawnCheck>("Spawnpoint_Red").spawn_free = false;
+		GameObject redMelee = Find<Red_AI_Script>("Red_AI").RedUnits[0];
+		var red = (Object.Instantiate(redMelee, new Vector3(5, 0.5f, 0), Quaternion.Euler(0, -90, 0)) as GameObject).GetComponent<Red_UnitA_Script>();
+		Do("unit 1");
+		var green = All<Green_UnitA_Script>().Single();
+		RunUntil(() => green.is_attacking);
+		red.TakeDamage(90);
+		Host.Run(1.5f);
+		Assert.Equal(120, GM.exp);
+		red = (Object.Instantiate(redMelee, new Vector3(5, 0.5f, 0), Quaternion.Euler(0, -90, 0)) as GameObject).GetComponent<Red_UnitA_Script>();
+		RunUntil(() => red.is_attacking);
+		green.TakeDamage(90);
+		Host.Run(1.5f);
+		Assert.Equal(1180, GM.enemy_money);
+	}
+
+	[Fact]
+	public void AMeleeUnitThatDiesWhileItsBlowOnTheBaseIsOnItsWayDealsNothing()
+	{
+		Play();
+		Find<RedSpawnCheck>("Spawnpoint_Red").spawn_free = false;
+		Do("unit 1");
+		var green = All<Green_UnitA_Script>().Single();
+		RunUntil(() => green.is_attacking_base);
+		Host.Run(0.6f);
+		green.TakeDamage(90);
+		Host.Run(1f);
+		Assert.Equal(0, Find<Red_Base_Script>("Base_Red").base_damaged_total);
+		GameObject redMelee = Find<Red_AI_Script>("Red_AI").RedUnits[0];
+		var red = (Object.Instantiate(redMelee, new Vector3(-8, 0.5f, 0), Quaternion.Euler(0, -90, 0)) as GameObject).GetComponent<Red_UnitA_Script>();
+		RunUntil(() => red.is_attacking_base);
+		Host.Run(0.6f);
+		red.TakeDamage(90);
+		Host.Run(1f);
+		Assert.Equal(0, Find<Green_Base_Script>("Base_Green").base_damaged_total);
+	}
+
+	[Fact]
 	public void RangedUnitsShootBulletsThatHurtTheOtherSideAndItsBase()
 	{
 		Play();

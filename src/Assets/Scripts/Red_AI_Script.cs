@@ -96,7 +96,8 @@ public class Red_AI_Script : MonoBehaviour {
 		
 		yield return new WaitForSeconds (spawnRate);
 		
-		Instantiate (RedUnits[spawnUnit], Spawnpoint_R.position, Spawnpoint_R.rotation);
+		if(RSC.spawn_free)
+			Instantiate (RedUnits[spawnUnit], Spawnpoint_R.position, Spawnpoint_R.rotation);
 	
 		can_spawn = true;
 	

@@ -138,6 +138,7 @@ public class Red_UnitA_Script : MonoBehaviour {
 		
 		StopCoroutine ("attack");
 		StopCoroutine ("ranged_attack");
+		StopCoroutine ("attack_base");
 		
 		transform.position = new Vector3 (3f, 3f, 3f);
 		
@@ -207,7 +208,8 @@ public class Red_UnitA_Script : MonoBehaviour {
 		
 		damage = Random.Range (min_damage, max_damage);
 		
-		EnemyScript.TakeDamage (damage);
+		if(EnemyScript)
+			EnemyScript.TakeDamage (damage);
 		
 		
 		yield return new WaitForSeconds (attack_offset);

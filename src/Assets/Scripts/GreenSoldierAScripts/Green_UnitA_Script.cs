@@ -125,6 +125,7 @@ public class Green_UnitA_Script : MonoBehaviour
 		get_destroyed = true;
 		StopCoroutine("attack");
 		StopCoroutine("ranged_attack");
+		StopCoroutine("attack_base");
 		transform.position = new Vector3(-3f, 3f, 3f);
     (GM.enemy_exp) += get_exp;
     (GM.enemy_money) += get_money ;
@@ -178,7 +179,8 @@ public class Green_UnitA_Script : MonoBehaviour
 		greenAudio.Play();
 		damage = UnityEngine.Random.Range(min_damage,max_damage);
 		
-		EnemyScript.TakeDamage (damage);
+		if(EnemyScript)
+			EnemyScript.TakeDamage (damage);
 		yield return new WaitForSeconds(attack_offset);
 		is_attacking = false;
 		
