@@ -30,7 +30,7 @@ public class AgeTests : GameTest
 	{
 		Play();
 		var entrance = Find<RedSpawnCheck>("Spawnpoint_Red");
-		Host.Frame(Host.FrameTime);
+		Host.Frame(Host.FrameTime); // the AI begins its wait while the entrance is free, then finds it taken
 		entrance.spawn_free = false;
 		Host.Run(5f);
 		Assert.Empty(All<Red_UnitA_Script>());
