@@ -20,7 +20,7 @@ public class Red_AI_Script : MonoBehaviour {
 	private enum Tech{Level0, Level1, Level2, Level3};
 	private Tech currentTech;
 	
-	private GameObject OBJ001, OBJ002, OBJ003, OBJ004;
+	private GameObject TurretOnSpot1, TurretOnSpot2, TurretOnSpot3, TurretOnSpot4;
 	
 	private bool can_spawn = true;
 	
@@ -127,23 +127,23 @@ public class Red_AI_Script : MonoBehaviour {
 		
 		if(GM.enemy_exp >= 600 && currentTech == Tech.Level0){
 			
-			OBJ001 = Instantiate (Turrets[0], BuildSpots[0].position, Quaternion.identity) as GameObject;
+			TurretOnSpot1 = Instantiate (Turrets[0], BuildSpots[0].position, Quaternion.identity) as GameObject;
 			currentTech = Tech.Level1;
 			
 		}
 		
 		if(GM.enemy_exp >= 2000 && currentTech == Tech.Level1){
 		
-			Destroy (OBJ001);
-			OBJ001 = Instantiate (Turrets[1], BuildSpots[0].position, Quaternion.identity) as GameObject;
+			Destroy (TurretOnSpot1);
+			TurretOnSpot1 = Instantiate (Turrets[1], BuildSpots[0].position, Quaternion.identity) as GameObject;
 			currentTech = Tech.Level2;
 			
 		}
 		
 		if(GM.enemy_exp >= 3200 && currentTech == Tech.Level2){
 		
-			Destroy (OBJ001);
-			OBJ001 = Instantiate (Turrets[2], BuildSpots[0].position, Quaternion.identity) as GameObject;
+			Destroy (TurretOnSpot1);
+			TurretOnSpot1 = Instantiate (Turrets[2], BuildSpots[0].position, Quaternion.identity) as GameObject;
 			currentTech = Tech.Level3;
 		}
 		
