@@ -22,7 +22,7 @@ public class MeteorScript : MonoBehaviour {
 	void OnTriggerEnter(Collider other) {
 		
 		if(myOpponent== opponent.RedUnits && other.tag == "red"){
-			other.GetComponent<Collider>().gameObject.GetComponent<Red_UnitA_Script>().TakeDamage(damage);
+			other.GetComponent<Red_UnitA_Script>().TakeDamage(damage);
 			Destroy();
 		}
 		if(other.tag == "ground"){

@@ -28,7 +28,7 @@ public class Red_Base_Script : MonoBehaviour {
 		
 		HpText.text = "" + current_base_health;
 		
-		normHp = (float)current_base_health/(float)base_health;
+		normHp = current_base_health/base_health;
 		
 		SetVisualHealth (normHp, current_base_health);
 	

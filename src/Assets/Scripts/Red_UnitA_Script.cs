@@ -64,7 +64,7 @@ public class Red_UnitA_Script : MonoBehaviour {
 		
 		anim.SetBool ("IsWalking", true);
 		
-		total_health = (float)health;
+		total_health = health;
 		
 	}
 	
@@ -109,7 +109,7 @@ public class Red_UnitA_Script : MonoBehaviour {
 	public void TakeDamage(int amount){
 	
 		health -= amount;
-		tempHealth = (float)health/(float)total_health;
+		tempHealth = health/total_health;
 		SetHealthVisual (tempHealth);
 		
 		if(health <= 0){

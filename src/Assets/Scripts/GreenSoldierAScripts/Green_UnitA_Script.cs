@@ -127,8 +127,8 @@ public class Green_UnitA_Script : MonoBehaviour
 		StopCoroutine("ranged_attack");
 		StopCoroutine("attack_base");
 		transform.position = new Vector3(-3f, 3f, 3f);
-    (GM.enemy_exp) += get_exp;
-    (GM.enemy_money) += get_money ;
+    GM.enemy_exp += get_exp;
+    GM.enemy_money += get_money;
 		greenAudio.clip = deathclip;
 		greenAudio.Play();
 		yield return new WaitForSeconds (0.5f);
