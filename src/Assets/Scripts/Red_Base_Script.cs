@@ -11,8 +11,6 @@ public class Red_Base_Script : MonoBehaviour {
 	public Text HpText;
 	public GameObject HpBar;
 	
-	private float normHp;
-	
 	private GameManagerScript GM;
 	
 	// Use this for initialization
@@ -28,9 +26,7 @@ public class Red_Base_Script : MonoBehaviour {
 		
 		HpText.text = "" + current_base_health;
 		
-		normHp = current_base_health/base_health;
-		
-		SetVisualHealth (normHp, current_base_health);
+		SetVisualHealth (current_base_health/base_health, current_base_health);
 	
 	}
 	

@@ -14,7 +14,6 @@ public class Red_UnitA_Script : MonoBehaviour {
 	public float speed = 2.0f;
 	
 	private float total_health;
-	private float tempHealth;
 	
 	private GameObject gameManager;
 	private GameManagerScript GM;
@@ -109,8 +108,7 @@ public class Red_UnitA_Script : MonoBehaviour {
 	public void TakeDamage(int amount){
 	
 		health -= amount;
-		tempHealth = health/total_health;
-		SetHealthVisual (tempHealth);
+		SetHealthVisual (health/total_health);
 		
 		if(health <= 0){
 			

@@ -9,7 +9,6 @@ public float current_base_health;
 	public int base_damaged_total;
   public Text HpText;
   public GameObject HpBar;
-	private float normHp;
   private GameManagerScript GM;
 	
 
@@ -24,8 +23,7 @@ public float current_base_health;
 	{
     current_base_health =   base_health - base_damaged_total;
     HpText.text = current_base_health.ToString();
-		normHp =  current_base_health / base_health;
-    SetVisualHealth(normHp,current_base_health);
+    SetVisualHealth(current_base_health / base_health,current_base_health);
 
 	}
 		

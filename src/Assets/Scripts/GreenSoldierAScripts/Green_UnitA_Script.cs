@@ -7,7 +7,6 @@ public class Green_UnitA_Script : MonoBehaviour
 	public GameObject HealthBar;
 
 	float total_health;
-	float tempHealth;
   GameObject gameManager;
 	GameManagerScript GM;
 	public enum UnitTypes{Mellee,Ranged,Flying};
@@ -95,8 +94,7 @@ public class Green_UnitA_Script : MonoBehaviour
 	public void TakeDamage(int amount)
 	{
 		health -= amount;
-		tempHealth = health / total_health;
-		SetHealthVisual(tempHealth);
+		SetHealthVisual(health / total_health);
 
 		if (health <= 0)
 		{

@@ -21,9 +21,7 @@ public class PlayerHealth : MonoBehaviour {
     void decreasehealth()
   {
     cur_Health -=2.0f;
-    float calc_Health = cur_Health / max_Health;
-
-    SetHealthBar(calc_Health);
+    SetHealthBar(cur_Health / max_Health);
 
   }
     public void SetHealthBar(float myHealth)
